@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Chases the player without limit at a fixed speed.
+/// </summary>
+public class BaddieAsProjectileAIAttraction : MonoBehaviour
+{
+    private const float ATTRACTION_SPEED = 5f;
+    
+    // Target destination
+    private Transform player;
+    private Rigidbody rb;
+
+    // remove floaty drifting into movement from rigidbody
+    private Vector3 moveDir;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+        // Find the player
+        player = GameObject.FindGameObjectWithTag("PLAYER").transform;
+
+        // Get reference to the Rigidbody
+        rb = GetComponent<Rigidbody>();
+
+        // Start without movement
+        moveDir = new Vector3(0,0,0);
+    }
+
+    // Update is called once per physics tick
+    void FixedUpdate()
+    {
+        // Velocity is replaced every tick, so the enemy heads straight at the player even after
+        // being knocked.
+        rb.velocity = moveDir * ATTRACTION_SPEED;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Always move toward the chase target
+        moveDir = (player.position - transform.position).normalized;
+    }
+}

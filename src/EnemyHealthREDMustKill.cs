@@ -1,0 +1,207 @@
+using UnityEngine;
+
+// controls how an enemy interact with elements in the environment
+// this script is for a RED non player controlled enemy
+public class EnemyHealthREDMustKill : MonoBehaviour
+{
+    /// <summary>
+    /// Last instance to awake only.
+    /// </summary>
+    public static EnemyHealthREDMustKill instance;
+
+    public GameObject destroyedVersion;
+    public GameObject duplicatedVersion;
+    public GameObject duplicationEmitter;
+
+    public GameObject hitFeedback;
+    public GameObject hitFeedbackX;
+    public GameObject feedbackEmitter;
+
+    public float health = 1f;
+    public float dmg = 1f;
+
+    /// <summary>
+    /// 2 s grace period before a player death can clear this enemy.
+    /// </summary>
+    private float dieTimer = 2f;
+    /// <summary>
+    /// Never assigned, so it stays at zero.
+    /// </summary>
+    private float dieCoolDown;
+    private bool canDie;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+
+    //Shooting killbox trigger/collider
+    private void OnTriggerEnter(Collider collision)
+    {
+        // do nothing if hit by a career path or red ball
+        if(collision.gameObject.tag == "POWERUP")
+        {
+            // Pickups are ignored.
+            return;
+        }
+
+        if(collision.gameObject.tag == "BOMB")
+        {
+            // A bomb kill counts toward the level and gives 10 points.
+            Kaboom();
+        }
+        
+        // run when hit by a its color
+        if(collision.gameObject.tag == "PLAYERBULLETred")
+        {
+            // Own-colour red bullet; with defaults one hit kills.
+            Damage();
+        }
+
+        
+        // run when hit by a opposite color
+        if(collision.gameObject.tag == "PLAYERBULLETblue")
+        {
+            // duplicate this gamobject by spawning a copy
+            GameObject headTempDup = Instantiate(duplicatedVersion, this.duplicationEmitter.transform.position, transform.rotation);
+            // The spawned copy is removed after 10 s.
+            Destroy(headTempDup, 10f);
+
+            // The prefab, not the spawned copy.
+            Rigidbody dupBulletRb = duplicatedVersion.GetComponent<Rigidbody>();
+
+            // Moves the prefab transform by -1 on x and z, so later copies are offset.
+            dupBulletRb.transform.position = new Vector3(dupBulletRb.transform.position.x - 1f, dupBulletRb.transform.position.y, dupBulletRb.transform.position.z -1f);
+
+            GameObject hitLight = Instantiate(hitFeedbackX, feedbackEmitter.transform.position, hitFeedback.transform.rotation);
+            Destroy(hitLight, .125f);
+            // No damage on an opposite-colour hit.
+            return;
+        }
+
+        // A contact kill does not lower enemiesLeft or add score.
+        if(collision.gameObject.tag == "PLAYER")
+        {
+            // create a copy of the destroyed version
+            GameObject head = Instantiate(destroyedVersion, transform.position, transform.rotation);
+            // destroy this gameobject
+            Destroy(transform.parent.gameObject);
+            // make the destroyed version short lived
+            Destroy(head, .125f);
+        }
+    }
+
+    /// <summary>
+    /// Per-frame grace timer, player-death clear and level-clear check.
+    /// </summary>
+    public void Update()
+    {
+        if(dieTimer > 0 )
+        {
+            dieTimer -= Time.deltaTime;
+            canDie = false;
+        }
+
+        else 
+        {
+            canDie = true;
+            dieTimer = 0;
+        }
+
+        // A clear after player death gives no score.
+        if(!PlayerControls1.instance.isAlive && canDie == true)
+        {
+            dieTimer = dieCoolDown;
+
+            // create a copy of the destroyed version
+            GameObject head = Instantiate(destroyedVersion, transform.position, transform.rotation);
+            // destroy this gameobject
+            Destroy(transform.parent.gameObject);
+            // make the destroyed version short lived
+            Destroy(head, .125f);
+        }
+
+        // destroy all red enemies when there are not more blue enemies left
+        if(GameManager.instance.enemiesLeft <= 0)
+        {
+            // Shared counter; once it reaches zero every enemy clears itself.
+            destroyAllRED();
+        }
+        else {canDie = false;}
+        
+    }
+
+    /// <summary>
+    /// Debris lasts 0.5 s on level clear.
+    /// </summary>
+    public void destroyAllRED()
+    {
+        // create a copy of the destroyed version
+        GameObject head = Instantiate(destroyedVersion, transform.position, transform.rotation);
+        // destroy this gameobject
+        Destroy(transform.parent.gameObject);
+        // make the destroyed version short lived
+        Destroy(head, .5f);
+    }
+
+    /// <summary>
+    /// Only a kill from Damage gives score and lowers enemiesLeft.
+    /// </summary>
+    public void Damage(){
+        //Feedback before deleting gameobject
+        GameObject hitLight = Instantiate(hitFeedback, feedbackEmitter.transform.position, hitFeedback.transform.rotation);
+        Destroy(hitLight, .125f);
+
+        //Decrease health by damage dealt if there is damage to deal
+        health -= dmg;
+
+        //Check to see if the enemy is dead
+        if(health <= 0)
+        {
+            // create a copy of the destroyed version
+            GameObject head = Instantiate(destroyedVersion, transform.position, transform.rotation);
+
+            // destroy this gameobject
+            Destroy(transform.parent.gameObject);
+            // make the destroyed version short lived
+            Destroy(head, .125f);
+
+            // add to the score total
+            GameManager.instance.score++;
+            // Second of ten increments, 10 points per kill in all.
+            GameManager.instance.score++;
+            GameManager.instance.score++;
+            GameManager.instance.score++;
+            GameManager.instance.score++;
+            GameManager.instance.score++;
+            GameManager.instance.score++;
+            GameManager.instance.score++;
+            GameManager.instance.score++;
+            // The tenth point.
+            GameManager.instance.score++;
+            // Counts toward clearing the level; once it hits zero, the clear runs in every enemy's
+            // Update.
+            GameManager.instance.enemiesLeft--;
+            // HUD refresh after both counters change.
+            GameHUDManager.instance.UpdateScore();
+            // Updates the enemies-left display.
+            GameHUDManager.instance.BaddiesLeft();
+        }
+    }
+
+    /// <summary>
+    /// The bomb is removed through the ShootingControls singleton.
+    /// </summary>
+    public void Kaboom(){
+        
+        // Zeroing health first makes the following Damage call fatal.
+        ShootingControls.instance.DestroyBomb();
+
+        // set the health = 0
+        health = 0;
+        
+        // Run damage script
+        Damage();
+    }
+}
