@@ -33,7 +33,7 @@ public static class Level
         GameManager game = manager.AddComponent<GameManager>();
         game.levelNum = levelNum;
         game.livesLeft = 3;
-        game.enemiesLeft = 2;
+        game.enemiesLeft = 2; // the two must-kill enemies below
         GameHUDManager hud = manager.AddComponent<GameHUDManager>();
         foreach (var field in typeof(GameHUDManager).GetFields())
         {

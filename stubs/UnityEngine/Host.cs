@@ -92,7 +92,7 @@ namespace UnityEngine
             {
                 rb.velocity += rb.force / rb.mass * FIXED_STEP;
                 rb.force = Vector3.zero;
-                rb.transform.position += rb.velocity * FIXED_STEP;
+                rb.transform.root.position += rb.velocity * FIXED_STEP;
             }
 
             List<SphereCollider> colliders = live.SelectMany(o => o.components.OfType<SphereCollider>()).ToList();
