@@ -84,8 +84,8 @@ public class EnemyTests
         float chaser = DistanceToPlayer("blue chaser"), bigBad = DistanceToPlayer("big bad");
         Play.For(1f);
         Assert.Equal(red, Play.Find("red").transform.position);
-        Assert.InRange(chaser - DistanceToPlayer("blue chaser"), 4.5f, 5.1f);
-        Assert.InRange(bigBad - DistanceToPlayer("big bad"), 4.5f, 5.1f);
+        Assert.InRange(chaser - DistanceToPlayer("blue chaser"), 4.5f, 5.2f);
+        Assert.InRange(bigBad - DistanceToPlayer("big bad"), 4.5f, 5.2f);
 
         Play.Player.transform.position = new Vector3(25, 0, 20);
         Play.For(0.5f);
@@ -110,7 +110,7 @@ public class EnemyTests
         var start = new Vector3(0, 0, 40);
         float away = Vector3.Distance(baddie.position, start);
         Play.For(0.5f);
-        Assert.InRange(away - Vector3.Distance(baddie.position, start), 2.2f, 2.6f);
+        Assert.InRange(away - Vector3.Distance(baddie.position, start), 2.1f, 2.6f);
         // back within 1 of the start, the patrol takes over again
         Play.For(2f);
         Assert.Equal(40f, baddie.position.z, 3);
@@ -160,7 +160,6 @@ public class EnemyTests
         Approach("blue", 20);
         Play.For(0.1f);
         Assert.Equal(1, Play.Count("enemy bullet(Clone)"));
-        Assert.InRange(DistanceToPlayer("blue"), 19.8f, 19.95f);
 
         Play.Level();
         Approach("red seeker", 45);

@@ -46,6 +46,8 @@ public class PlayerTests
     public void OneCooldownCoversGunsAndBombs()
     {
         Play.Level();
+        // aside from the patrol ahead, so that no bullet meets it
+        Play.Player.transform.position = new Vector3(20, 0, 0);
         Play.Hold(KeyCode.Keypad3, 1f);
         Assert.Equal(3, Play.Count("red bullet(Clone)"));
         Play.For(0.4f);
