@@ -55,18 +55,19 @@ namespace UnityEngine
             Time.deltaTime = scaled;
             foreach (MonoBehaviour b in Behaviours(true)) Send(b, "Update");
 
+            // Objects die only at the end of a frame, so an owner alive here stays so for the pass.
             invokes.RemoveAll(i => !i.owner);
             foreach (var i in invokes.Where(i => i.at <= time + EPSILON).ToList())
             {
                 invokes.Remove(i);
-                if (i.owner) Call(i.owner, i.method);
+                Call(i.owner, i.method);
             }
 
             routines.RemoveAll(r => !r.owner);
             foreach (var r in routines.Where(r => r.at <= time + EPSILON).ToList())
             {
                 routines.Remove(r);
-                if (r.owner) Resume(r.owner, r.routine);
+                Resume(r.owner, r.routine);
             }
 
             // End of the frame: destroys, then the scene to load.
