@@ -46,6 +46,12 @@ public class AIAttractionProximity : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The player is destroyed when it dies; nothing to chase then
+        if (!player)
+        {
+            return;
+        }
+
         // Determine if distance between this monster and the player is less than dist
         if (Vector3.Distance(transform.position, player.position) < dist)
         {

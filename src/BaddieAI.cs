@@ -27,6 +27,9 @@ public class BaddieAI : MonoBehaviour
     // A target destination
     private Vector3 endPos;
 
+    // Time.time at which the patrol last resumed, so that it resumes from startPos
+    private float patrolStart;
+
     private Transform player;
     private Rigidbody rb;
 
@@ -61,14 +64,20 @@ public class BaddieAI : MonoBehaviour
     // Update is called once per physics tick
     void FixedUpdate()
     {
-        // Velocity is rewritten every physics tick; while patrolling, moveDir keeps its last value
-        // while the position is also set directly by Lerp.
+        // Velocity is rewritten every physics tick; while patrolling, moveDir is zero and the
+        // position is set directly by Lerp.
         rb.velocity = moveDir * ATTRACTION_SPEED;
     }
 
     // Update is called once per frame
     void Update()
     {
+        // The player is destroyed when it dies; nothing to chase then
+        if (!player)
+        {
+            return;
+        }
+
         // Determine if distance between this monster and the player is less than dist
         if (Vector3.Distance(transform.position, player.position) < dist)
         {
@@ -90,9 +99,9 @@ public class BaddieAI : MonoBehaviour
             // stop chasing once back near the start
             if (Vector3.Distance(transform.position, startPos) < startDist)
             {
-                // Once cleared, patrol resumes from the PingPong position for the current time,
-                // which can be away from where the object stopped.
+                // Once cleared, patrol resumes from startPos, within startDist of where it stopped.
                 isChasing = false;
+                patrolStart = Time.time;
             }
         }
 
@@ -100,9 +109,10 @@ public class BaddieAI : MonoBehaviour
         {
             // Player not close enough, do nothing
             playerCloseEnough = false;
+            moveDir = new Vector3(0,0,0);
 
             // kinematics from baddiestarter
-            transform.position = Vector3.Lerp(startPos, endPos, Mathf.PingPong(Time.time * MOVEMENT_SPEED, 1.0f));
+            transform.position = Vector3.Lerp(startPos, endPos, Mathf.PingPong((Time.time - patrolStart) * MOVEMENT_SPEED, 1.0f));
         }
     }
 }

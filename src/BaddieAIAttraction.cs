@@ -38,6 +38,12 @@ public class BaddieAIAttraction : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The player is destroyed when it dies; nothing to chase then
+        if (!player)
+        {
+            return;
+        }
+
         // Always move toward the chase target
         moveDir = (player.position - transform.position).normalized;
     }

@@ -57,6 +57,12 @@ public class BaddieAIshooting : MonoBehaviour
             shootTimer = 0;
         }
 
+        // The player is destroyed when it dies; nothing to shoot at then
+        if (!player)
+        {
+            return;
+        }
+
         // Determine if distance between this monster and the player is less than dist
         if (Vector3.Distance(transform.position, player.position) < dist && canShoot == true)
         {

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turret that also closes in on the player, moving only on frames where it is in range and able to
-/// shoot.
+/// Turret that also closes in on the player while it is in range, firing whenever it is able to.
 /// </summary>
 public class BaddieAIshootingAndMoving : MonoBehaviour
 {
@@ -60,8 +59,6 @@ public class BaddieAIshootingAndMoving : MonoBehaviour
     // Update is called once per frame
     void Update()
     {   // timer for firing cool down
-        // During the cooldown canShoot is false, so the else branch below zeroes moveDir. With a
-        // 0.75 s cooldown the enemy moves for one frame and then stops until it can fire again.
         if(shootTimer > 0)
         {
             shootTimer -= Time.deltaTime;
@@ -71,6 +68,12 @@ public class BaddieAIshootingAndMoving : MonoBehaviour
         {
             canShoot = true;
             shootTimer = 0;
+        }
+
+        // The player is destroyed when it dies; nothing to shoot at then
+        if (!player)
+        {
+            return;
         }
 
         // Determine if distance between this monster and the player is less than dist
@@ -96,6 +99,12 @@ public class BaddieAIshootingAndMoving : MonoBehaviour
             // set the current time as the last time a bullet was fired
             shootTimer = shootCoolDown;
             
+        }
+
+        else if (Vector3.Distance(transform.position, player.position) < dist)
+        {
+            // In range while the gun cools down: keep running toward the player
+            moveDir = (player.position - transform.position).normalized;
         }
 
         else

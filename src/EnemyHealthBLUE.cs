@@ -38,6 +38,13 @@ public class EnemyHealthBLUE : MonoBehaviour
     //Shooting killbox trigger/collider
     private void OnTriggerEnter(Collider collision)
     {
+        // Already killed: Destroy waits for the end of the frame, so a second hit in the same step
+        // must not kill again.
+        if(health <= 0)
+        {
+            return;
+        }
+
         // run when the player hits either a career path or blue ball 
         if(collision.gameObject.tag == "POWERUP")
         {
@@ -68,11 +75,10 @@ public class EnemyHealthBLUE : MonoBehaviour
             // The copy lasts 10 s unless killed first.
             Destroy(headTempDup, 10f);
 
-            // Reads the prefab asset, not the spawned copy.
-            Rigidbody dupBulletRb = duplicatedVersion.GetComponent<Rigidbody>();
+            // The spawned copy's body, not the prefab's.
+            Rigidbody dupBulletRb = headTempDup.GetComponent<Rigidbody>();
 
-            // Shifts the prefab's own transform by -1 on x and z. This touches the asset rather
-            // than headTempDup, so the change applies to later spawns.
+            // Shifts the copy by -1 on x and z.
             dupBulletRb.transform.position = new Vector3(dupBulletRb.transform.position.x - 1f, dupBulletRb.transform.position.y, dupBulletRb.transform.position.z -1f);
 
             // Position comes from feedbackEmitter but rotation from hitFeedback, a different

@@ -38,6 +38,13 @@ public class EnemyHealthBLUEMustKill : MonoBehaviour
     //Shooting killbox trigger/collider
     private void OnTriggerEnter(Collider collision)
     {
+        // Already killed: Destroy waits for the end of the frame, so a second hit in the same step
+        // must not kill again.
+        if(health <= 0)
+        {
+            return;
+        }
+
         // do nothing if hit by a career path or blue ball
         if(collision.gameObject.tag == "POWERUP")
         {
@@ -67,10 +74,10 @@ public class EnemyHealthBLUEMustKill : MonoBehaviour
             // The spawned copy is removed after 10 s.
             Destroy(headTempDup, 10f);
 
-            // The prefab, not the spawned copy, is read here.
-            Rigidbody dupBulletRb = duplicatedVersion.GetComponent<Rigidbody>();
+            // The spawned copy's body, not the prefab's.
+            Rigidbody dupBulletRb = headTempDup.GetComponent<Rigidbody>();
 
-            // Moves the prefab transform by -1 on x and z, so later spawns are affected.
+            // Shifts the copy by -1 on x and z.
             dupBulletRb.transform.position = new Vector3(dupBulletRb.transform.position.x - 1f, dupBulletRb.transform.position.y, dupBulletRb.transform.position.z -1f);
 
             GameObject hitLight = Instantiate(hitFeedbackX, feedbackEmitter.transform.position, hitFeedback.transform.rotation);

@@ -11,6 +11,12 @@ public class FollowTarget1 : MonoBehaviour
 
     void Update()
     {
+        // A destroyed target, as the player is when it dies, leaves nothing to follow
+        if (!target)
+        {
+            return;
+        }
+
         // With deltaTime at 1/60 the factor is about 0.83; above 1 at frame times over 0.02 s,
         // where Lerp clamps and snaps to the target.
         transform.position = Vector3.Lerp(transform.position, target.position + offset, Time.deltaTime * SPEED);

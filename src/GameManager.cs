@@ -69,8 +69,12 @@ public class GameManager : MonoBehaviour
 
         if (PlayerControls1.instance.isAlive == false)
         {
-            // Also queued every frame while dead; the first call reloads the scene.
-            Invoke("Restart", 5f);
+            // Queued once per death, unless the countdown has queued its own: every Restart
+            // costs a life, and the scene reload waits for the end of the frame.
+            if (!IsInvoking("Restart") && !GameHUDManager.instance.IsInvoking("Restart"))
+            {
+                Invoke("Restart", 5f);
+            }
             GameHUDManager.instance.FeedBackText();
         }
 

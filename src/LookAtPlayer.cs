@@ -15,6 +15,12 @@ public class LookAtPlayer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The player is destroyed when it dies; nothing to face then
+        if (!target)
+        {
+            return;
+        }
+
         // Turns instantly, with no smoothing, to face the player, up axis kept world up.
         Quaternion lookOnLook = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
 

@@ -36,6 +36,12 @@ public class SafeZone : MonoBehaviour
 
     void Update()
     {
+        // The player is destroyed when it dies; nothing to chase then
+        if (!player)
+        {
+            return;
+        }
+
         if (Vector3.Distance(transform.position, avoider.position) < dist)
         {
             baddieToClose = true;

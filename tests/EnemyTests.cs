@@ -111,9 +111,15 @@ public class EnemyTests
         float away = Vector3.Distance(baddie.position, start);
         Play.For(0.5f);
         Assert.InRange(away - Vector3.Distance(baddie.position, start), 2.1f, 2.6f);
-        // back within 1 of the start, the patrol takes over again
-        Play.For(2f);
+        // back within 1 of the start, the patrol takes over again from there, at rest
+        for (int i = 0; i < 120; i++)
+        {
+            Vector3 before = baddie.position;
+            Play.For(1f / 60);
+            Assert.InRange(Vector3.Distance(before, baddie.position), 0f, 1.2f);
+        }
         Assert.Equal(40f, baddie.position.z, 3);
+        Assert.Equal(Vector3.zero, baddie.GetComponent<Rigidbody>().velocity);
     }
 
     [Fact]
@@ -160,6 +166,10 @@ public class EnemyTests
         Approach("blue", 20);
         Play.For(0.1f);
         Assert.Equal(1, Play.Count("enemy bullet(Clone)"));
+        // the moving turret keeps closing in while its gun cools down
+        float near = DistanceToPlayer("blue");
+        Play.For(0.5f);
+        Assert.InRange(near - DistanceToPlayer("blue"), 2.3f, 2.6f);
 
         Play.Level();
         Approach("red seeker", 45);

@@ -37,7 +37,10 @@ public class LevelTests
         Play.For(0.1f);
         Assert.Equal("FAIL", Play.Hud.txtFail.text);
         Assert.Equal("RESTARTING SHORTLY", Play.Hud.txtRestartLevel.text);
-        Play.For(5f);
+        // the restart comes due in one long frame, as when the game hitches
+        Play.For(4.8f);
+        Host.Step(0.3f);
+        Play.For(0.1f);
         Assert.Equal("Level1", Scene);
         Assert.NotNull(Play.Player);
         Assert.Equal("LIVES: 2", Play.Hud.txtLivesLeft.text);
@@ -61,7 +64,9 @@ public class LevelTests
         Assert.Equal(" 0", Play.Hud.txtTimer.text);
         Assert.Equal("FAIL", Play.Hud.txtFail.text);
         Assert.False(PlayerControls1.instance.isAlive);
-        Play.For(5f);
+        Play.For(4.85f);
+        Host.Step(0.3f);
+        Play.For(0.1f);
         Assert.Equal("LIVES: 2", Play.Hud.txtLivesLeft.text);
         Assert.Equal(" 99", Play.Hud.txtTimer.text);
     }

@@ -173,6 +173,8 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour owner, string method, float delay) => invokes.Add((owner, method, time + delay));
 
+        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => ReferenceEquals(i.owner, owner) && i.method == method);
+
         internal static void Destroy(GameObject obj, float delay)
         {
             if (obj is not null) timers.Add((obj, time + delay));

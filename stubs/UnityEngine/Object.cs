@@ -90,6 +90,8 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 
         public void Invoke(string methodName, float time) => Host.Invoke(this, methodName, time);
+
+        public bool IsInvoking(string methodName) => Host.IsInvoking(this, methodName);
     }
 
     // Position and rotation are kept relative to the parent, so a child moves and turns with it.
