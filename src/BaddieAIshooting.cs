@@ -70,16 +70,16 @@ public class BaddieAIshooting : MonoBehaviour
             playerCloseEnough = true;
 
             // instantiate the game object that will be fired 
-            GameObject tempBullet_Handler_ = Instantiate(Bullet, BulletEmitterBaddie.transform.position, BulletEmitterBaddie.transform.rotation) as GameObject;
+            GameObject newBullet = Instantiate(Bullet, BulletEmitterBaddie.transform.position, BulletEmitterBaddie.transform.rotation);
             // make it that Game Object have velocity to move forward 
-            Rigidbody Tempb_rb = tempBullet_Handler_.GetComponent<Rigidbody>();
+            Rigidbody bulletRb = newBullet.GetComponent<Rigidbody>();
             // Force goes along this object's forward axis, not the emitter's, so the emitter's
             // rotation only turns the spawned bullet. AddForce uses the default force mode, so the
             // speed reached also depends on the bullet's mass.
-            Tempb_rb.AddForce(transform.forward * BulletForce);
+            bulletRb.AddForce(transform.forward * BulletForce);
 
             // destroy the stupid thing after 2 seconds
-            Destroy(tempBullet_Handler_, 2.0f);
+            Destroy(newBullet, 2.0f);
 
             // set the current time as the last time a bullet was fired
             shootTimer = shootCoolDown;

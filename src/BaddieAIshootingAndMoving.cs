@@ -86,15 +86,15 @@ public class BaddieAIshootingAndMoving : MonoBehaviour
             playerCloseEnough = true;
 
             // instantiate the game object that will be fired 
-            GameObject tempBullet_Handler_ = Instantiate(Bullet, BulletEmitterBaddie.transform.position, BulletEmitterBaddie.transform.rotation) as GameObject;
+            GameObject newBullet = Instantiate(Bullet, BulletEmitterBaddie.transform.position, BulletEmitterBaddie.transform.rotation);
             // make it that Game Object have velocity to move forward 
-            Rigidbody Tempb_rb = tempBullet_Handler_.GetComponent<Rigidbody>();
+            Rigidbody bulletRb = newBullet.GetComponent<Rigidbody>();
             // Force along this object's forward axis; the bullet's speed depends on BulletForce
             // and the bullet's mass.
-            Tempb_rb.AddForce(transform.forward * BulletForce);
+            bulletRb.AddForce(transform.forward * BulletForce);
 
             // destroy the stupid thing after 2 seconds
-            Destroy(tempBullet_Handler_, 2.0f);
+            Destroy(newBullet, 2.0f);
 
             // set the current time as the last time a bullet was fired
             shootTimer = shootCoolDown;

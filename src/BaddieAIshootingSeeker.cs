@@ -70,11 +70,11 @@ public class BaddieAIshootingSeeker : MonoBehaviour
             playerCloseEnough = true;
 
             // instantiate the game object that will be fired 
-            GameObject tempBullet_Handler_ = Instantiate(Bullet, BulletEmitterBaddie.transform.position, BulletEmitterBaddie.transform.rotation) as GameObject;
+            GameObject newBullet = Instantiate(Bullet, BulletEmitterBaddie.transform.position, BulletEmitterBaddie.transform.rotation);
             // make it that Game Object have velocity to move forward 
-            Rigidbody Tempb_rb = tempBullet_Handler_.GetComponent<Rigidbody>();
+            Rigidbody bulletRb = newBullet.GetComponent<Rigidbody>();
             // These bullets get no timed Destroy, so they live until something else removes them.
-            Tempb_rb.AddForce(transform.forward * BulletForce);
+            bulletRb.AddForce(transform.forward * BulletForce);
 
             // set the current time as the last time a bullet was fired
             shootTimer = shootCoolDown;

@@ -22,8 +22,6 @@ public class LookAtPlayer : MonoBehaviour
         }
 
         // Turns instantly, with no smoothing, to face the player, up axis kept world up.
-        Quaternion lookOnLook = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
-
-        transform.rotation = lookOnLook;
+        transform.rotation = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
     }
 }

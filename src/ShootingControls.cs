@@ -65,13 +65,13 @@ public class ShootingControls : MonoBehaviour
             Quaternion aim = BulletEmitter.transform.rotation * Quaternion.Euler(0f, (i - (count - 1) / 2f) * SPREAD, 0f);
 
             // instantiate the game object that will be fired
-            GameObject tempBullet_Handler_ = Instantiate(Bullet, BulletEmitter.transform.position, aim);
+            GameObject newBullet = Instantiate(Bullet, BulletEmitter.transform.position, aim);
             // push it along its own forward
-            Rigidbody Tempb_rb = tempBullet_Handler_.GetComponent<Rigidbody>();
-            Tempb_rb.AddForce(tempBullet_Handler_.transform.forward * BulletForce);
+            Rigidbody bulletRb = newBullet.GetComponent<Rigidbody>();
+            bulletRb.AddForce(newBullet.transform.forward * BulletForce);
 
             // destroy the bullet after 2 seconds
-            Destroy(tempBullet_Handler_, 2.0f);
+            Destroy(newBullet, 2.0f);
         }
     }
 
