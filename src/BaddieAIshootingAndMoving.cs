@@ -10,10 +10,7 @@ public class BaddieAIshootingAndMoving : MonoBehaviour
     private const float ATTRACTION_SPEED = 5f;
 
     private Transform player;
-    /// <summary>
-    /// Holds this enemy's own Rigidbody despite the name.
-    /// </summary>
-    private Rigidbody rbPlayer;
+    private Rigidbody rb;
 
     private Vector3 moveDir;
 
@@ -43,7 +40,7 @@ public class BaddieAIshootingAndMoving : MonoBehaviour
         player = GameObject.FindGameObjectWithTag("PLAYER").transform;
 
         // Get reference to the Rigidbody
-        rbPlayer = GetComponent<Rigidbody>();
+        rb = GetComponent<Rigidbody>();
 
         // Starts at rest until the first in-range, ready-to-fire frame.
         moveDir = new Vector3(0, 0, 0);
@@ -53,7 +50,7 @@ public class BaddieAIshootingAndMoving : MonoBehaviour
     void FixedUpdate()
     {
         // Always apply movement with Rigidbody
-        rbPlayer.velocity = moveDir * ATTRACTION_SPEED;
+        rb.velocity = moveDir * ATTRACTION_SPEED;
     }
 
     // Update is called once per frame

@@ -75,10 +75,10 @@ public class EnemyHealthRED : MonoBehaviour
             Destroy(headTempDup, 10f);
 
             // The spawned copy's body, not the prefab's.
-            Rigidbody dupBulletRb = headTempDup.GetComponent<Rigidbody>();
+            Rigidbody dupRb = headTempDup.GetComponent<Rigidbody>();
 
             // Shifts the copy by -1 on x and z.
-            dupBulletRb.transform.position = new Vector3(dupBulletRb.transform.position.x - 1f, dupBulletRb.transform.position.y, dupBulletRb.transform.position.z -1f);
+            dupRb.transform.position = new Vector3(dupRb.transform.position.x - 1f, dupRb.transform.position.y, dupRb.transform.position.z -1f);
 
             GameObject hitLight = Instantiate(hitFeedbackX, feedbackEmitter.transform.position, hitFeedback.transform.rotation);
             Destroy(hitLight, .125f);

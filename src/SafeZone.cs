@@ -14,7 +14,7 @@ public class SafeZone : MonoBehaviour
     private Vector3 moveDirection;
     private Transform player;
 
-    private bool baddieToClose;
+    private bool baddieTooClose;
 
     void Start()
     {
@@ -44,14 +44,14 @@ public class SafeZone : MonoBehaviour
 
         if (Vector3.Distance(transform.position, avoider.position) < dist)
         {
-            baddieToClose = true;
+            baddieTooClose = true;
             // Points straight away from the avoider; normalized keeps speed at SPEED whatever the
             // distance.
             moveDirection = (transform.position - avoider.position).normalized;
         }
         else
         {
-            baddieToClose = false;
+            baddieTooClose = false;
             moveDirection = (player.position - transform.position).normalized;
         }
     }
