@@ -68,7 +68,7 @@ public class AIAttractionProximity : MonoBehaviour
             playerCloseEnough = false;
             
             // monster doesn't move so long as it is not near the player
-            moveDirection = new Vector3(0f,0f,0f);
+            moveDirection = Vector3.zero;
         }
     }
 }

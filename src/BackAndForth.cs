@@ -7,7 +7,7 @@ public class BackAndForth : MonoBehaviour
     /// Offset from the start position to the far end of the path; a zero vector leaves the object
     /// standing still.
     /// </summary>
-    public Vector3 posDif = new Vector3(0, 0, 0);
+    public Vector3 posDif = Vector3.zero;
 
     private Vector3 posA;
     private Vector3 posB;

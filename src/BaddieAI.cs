@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class BaddieAI : MonoBehaviour
 {
-    public Vector3 posDif = new Vector3(0,0,0);
+    public Vector3 posDif = Vector3.zero;
 
     public float dist = 30f;
 
@@ -58,7 +58,7 @@ public class BaddieAI : MonoBehaviour
         // Get reference to the Rigidbody
         rb = GetComponent<Rigidbody>();
 
-        moveDir = new Vector3(0,0,0);
+        moveDir = Vector3.zero;
     }
 
     // Update is called once per physics tick
@@ -109,7 +109,7 @@ public class BaddieAI : MonoBehaviour
         {
             // Player not close enough, do nothing
             playerCloseEnough = false;
-            moveDir = new Vector3(0,0,0);
+            moveDir = Vector3.zero;
 
             // kinematics from baddiestarter
             transform.position = Vector3.Lerp(startPos, endPos, Mathf.PingPong((Time.time - patrolStart) * MOVEMENT_SPEED, 1.0f));

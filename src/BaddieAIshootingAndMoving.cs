@@ -43,7 +43,7 @@ public class BaddieAIshootingAndMoving : MonoBehaviour
         rb = GetComponent<Rigidbody>();
 
         // Starts at rest until the first in-range, ready-to-fire frame.
-        moveDir = new Vector3(0, 0, 0);
+        moveDir = Vector3.zero;
     }
 
     // Update is called once per physics tick
@@ -110,7 +110,7 @@ public class BaddieAIshootingAndMoving : MonoBehaviour
             playerCloseEnough = false;
 
             // monster isn't attracted when the player is outside its given dist AKA personal space
-            moveDir = new Vector3(0, 0, 0);
+            moveDir = Vector3.zero;
         }
     }
 }

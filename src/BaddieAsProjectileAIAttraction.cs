@@ -25,7 +25,7 @@ public class BaddieAsProjectileAIAttraction : MonoBehaviour
         rb = GetComponent<Rigidbody>();
 
         // Start without movement
-        moveDir = new Vector3(0,0,0);
+        moveDir = Vector3.zero;
     }
 
     // Update is called once per physics tick

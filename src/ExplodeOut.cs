@@ -8,7 +8,7 @@ public class ExplodeOut : MonoBehaviour
 
     public const float MOVEMENT_SPEED = 0.25f;
 
-    public Vector3 posDif = new Vector3(0.0f, 0.0f, 0.0f);
+    public Vector3 posDif = Vector3.zero;
 
     Vector3 posB;
 

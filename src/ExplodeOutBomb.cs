@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ExplodeOutBomb : MonoBehaviour
 {
-    public Vector3 posDif = new Vector3(0.0f, 0.0f, 0.0f);
+    public Vector3 posDif = Vector3.zero;
 
 
     Vector3 posA;

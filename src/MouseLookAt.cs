@@ -9,7 +9,7 @@ public class MouseLookAt : MonoBehaviour
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
         // Aims at a point along the cursor ray as far away as this object is from the camera.
-        float dist = (transform.position - Camera.main.transform.position).magnitude * 1.0f;
+        float dist = (transform.position - Camera.main.transform.position).magnitude;
 
         transform.LookAt(ray.origin + ray.direction * dist);
 
