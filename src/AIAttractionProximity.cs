@@ -31,9 +31,9 @@ public class AIAttractionProximity : MonoBehaviour
 
         // Get reference to the Rigidbody
         rb = GetComponent<Rigidbody>();
-    
-    // Устанавливаем стартовое направление
-    moveDirection = Vector3.zero; 
+
+        // Start without movement
+        moveDirection = Vector3.zero;
     }
 
     // Update is called once per physics tick

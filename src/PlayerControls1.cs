@@ -50,7 +50,7 @@ public class PlayerControls1 : MonoBehaviour
     }
 
 
-    // Update is called once per frame
+    // Update is called once per physics tick
     void FixedUpdate()
     {
         // Keeps the current vertical velocity so gravity still acts while input sets ground speed.

@@ -26,7 +26,7 @@ public class SafeZone : MonoBehaviour
         moveDirection = Vector3.zero;
     }
 
-    // Update is called once per frame
+    // Update is called once per physics tick
     void FixedUpdate()
     {
         // Overwrites all velocity, including vertical, so gravity has no effect on this body.
