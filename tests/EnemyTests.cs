@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6, 7, 10 and 11: coloured and must-kill enemies, chasers and turrets, in the example's level.
+// Coloured and must-kill enemies, chasers and turrets, in the example's level.
 public class EnemyTests
 {
     static GameObject Red => ShootingControls.instance.BulletPrimary;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 8 and 9: level flow and the countdown, in the example's level.
+// Level flow and the countdown, in the example's level.
 public class LevelTests
 {
     static string Scene => SceneManager.GetActiveScene().name;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 5: the player's movement, guns, bombs, power and pause, played in the example's level.
+// The player's movement, guns, bombs, power and pause, played in the example's level.
 public class PlayerTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 to 18: bullets, movers, camera, aiming, props, colours and the player's own collisions.
+// Bullets, movers, camera, aiming, props, colours and the player's own collisions.
 public class WorldTests
 {
     [Fact]
